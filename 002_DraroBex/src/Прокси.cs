@@ -1,0 +1,7 @@
+namespace DraroBex
+{
+    /// <summary>An element of КнопкиКонструктора.СписокПрокси.</summary>
+    public class Прокси
+    {
+    }
+}

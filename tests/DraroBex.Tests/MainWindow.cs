@@ -1,0 +1,18 @@
+using System.Xml.Linq;
+
+namespace DraroBex
+{
+    /// <summary>Test-only window: just the members that the logic files use.</summary>
+    public class MainWindow
+    {
+        public static XDocument doc;
+        public static string current_id;
+        public string CurrentProjectID;
+        public int обновлений;
+
+        public void RefreshEditors()
+        {
+            обновлений++;
+        }
+    }
+}
