@@ -1,5 +1,8 @@
 using System.Xml.Linq;
 
+// The tests share the static MainWindow.doc and EventWriter's branch, so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DraroBex
 {
     /// <summary>Test-only window: just the members that the logic files use.</summary>
