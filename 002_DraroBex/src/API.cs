@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Net;
 using System.Text;
-using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace DraroBex
@@ -22,14 +21,14 @@ namespace DraroBex
         public static void SetShare(int status, string projectId)
         {
             Send("share", new JObject { ["project"] = projectId, ["status"] = status });
-            Записать("статусдоступа", status);
+            BXMLData.ЭлементКорня(MainWindow.doc, "статусдоступа").SetAttributeValue("статус", status);
         }
 
         /// <summary>Sets the open-code status (1 on, 0 off) of the project.</summary>
         public static void SetOpenShare(int status, string projectId)
         {
             Send("openshare", new JObject { ["project"] = projectId, ["status"] = status });
-            Записать("статускода", status);
+            BXMLData.ЭлементКорня(MainWindow.doc, "статускода").SetAttributeValue("статус", status);
         }
 
         /// <summary>The users that the current project is shared with.</summary>
@@ -91,15 +90,6 @@ namespace DraroBex
                 list.Add((string)name);
             }
             return list;
-        }
-
-        static void Записать(string element, int status)
-        {
-            if (MainWindow.doc.Root.Element(element) == null)
-            {
-                MainWindow.doc.Root.Add(new XElement(element));
-            }
-            MainWindow.doc.Root.Element(element).SetAttributeValue("статус", status);
         }
     }
 }

@@ -57,11 +57,7 @@ namespace DraroBex
         /// <summary>Writes the whole list under the root in place of the variables kept there.</summary>
         public static void SaveVarsToFile(IEnumerable<ProjectData> vars, XDocument doc)
         {
-            if (doc.Root.Element("переменные") == null)
-            {
-                doc.Root.Add(new XElement("переменные"));
-            }
-            ЗаписатьПеременные(doc.Root.Element("переменные"), vars);
+            ЗаписатьПеременные(ЭлементКорня(doc, "переменные"), vars);
         }
 
         public static ObservableCollection<ProjectData> ПолучитьПеременныеИнтерфейса(XElement el)
@@ -85,21 +81,23 @@ namespace DraroBex
 
         public static void СохранитьКлиентов(IEnumerable<Клиент> clients, XDocument doc)
         {
-            if (doc.Root.Element("клиенты") == null)
-            {
-                doc.Root.Add(new XElement("клиенты"));
-            }
-            doc.Root.Element("клиенты").ReplaceNodes(clients.Select(c => new XElement("клиент", new XAttribute("логин", c.логин ?? ""))));
+            ЭлементКорня(doc, "клиенты").ReplaceNodes(clients.Select(c => new XElement("клиент", new XAttribute("логин", c.логин ?? ""))));
         }
 
         /// <summary>Turns list access off: статусдоступа/@статус becomes "0".</summary>
         public static void СбросДоступа(XDocument doc)
         {
-            if (doc.Root.Element("статусдоступа") == null)
+            ЭлементКорня(doc, "статусдоступа").SetAttributeValue("статус", "0");
+        }
+
+        /// <summary>The root's child of that name, added first when the root has none.</summary>
+        public static XElement ЭлементКорня(XDocument doc, string name)
+        {
+            if (doc.Root.Element(name) == null)
             {
-                doc.Root.Add(new XElement("статусдоступа"));
+                doc.Root.Add(new XElement(name));
             }
-            doc.Root.Element("статусдоступа").SetAttributeValue("статус", "0");
+            return doc.Root.Element(name);
         }
 
         static ObservableCollection<ProjectData> Переменные(XDocument doc, params string[] types)
