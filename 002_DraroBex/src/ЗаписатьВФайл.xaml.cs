@@ -21,7 +21,9 @@ namespace DraroBex
         //выбор файла в поле пути
         private void setWriteFileValue_Click(object sender, RoutedEventArgs e)
         {
-            // As on the tab, the path is the chosen file variable's value.
+            // As on the tab, the path is the chosen file variable's value, and nothing changes
+            // while no file is chosen.
+            if (comboBoxWriteFile.SelectedValue == null) return;
             textBoxWriteFilePath.Text = comboBoxWriteFile.SelectedValue.ToString();
         }
 
