@@ -8,7 +8,7 @@ namespace FireRunner
     {
         public static void Create(GeckoWebBrowser webbrowser, DomEventTarget target, string type)
         {
-            var evt = ((GeckoDomDocument)webbrowser.Document).CreateEvent("MouseEvent");
+            var evt = webbrowser.Document.CreateEvent("MouseEvent");
             // Wraps evt's native event, so InitEvent below prepares evt itself before it is
             // dispatched.
             var headEvent = new Event(webbrowser.Window.DomWindow, (evt.DomEvent as nsISupports));
